@@ -11,6 +11,7 @@ using System.ServiceProcess;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
+using ITAM_WinService;
 
 namespace ITAM_1._0
 {
@@ -267,7 +268,7 @@ namespace ITAM_1._0
                     StringBuilder requestString = new StringBuilder("{\"RequestStatus\":1, \"RequestMessage\":\"Success\",\"RequestAuthorization\":{\"Client_Number\":\"" + Client_Number + "\",\"Token\":\"" + encryptedToken + "\",\"Controller\":\"Client\",\"Method\":\"M02\"},\"RequestObject\":{\"Client_System_Key\":\"" + Client_System_Key + "\",\"Client_Number\":\"" + Client_Number + "\",\"Token\":\"" + encryptedToken + "\"}}");
                     try
                     {
-                        JObject json = API_Manager.Get_Client_Data(ConfigurationManager.AppSettings["RestAPI"].ToString() + "/api_layer/client/m02", requestString.ToString());
+                        JObject json = API_Manager.get_Sync_Request(ConfigurationManager.AppSettings["RestAPI"].ToString() + "/api_layer/client/m02", requestString.ToString());
                         int ResStatus = Convert.ToInt32(json["ResponseStatus"].ToString());
                         if (ResStatus == 1)
                         {
