@@ -15,7 +15,7 @@ namespace ITAM_WinService
         private static StreamWriter sLogwriter = null;
         static string strDateTime = DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss");
         private static string log_Line = "";
-        private static void WriteLineInFile(String str)
+        public static void WriteLineInFile(String str)
         {
             if (sLogwriter != null)
                 sLogwriter.WriteLine(DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss") + " : " + str);
@@ -25,11 +25,13 @@ namespace ITAM_WinService
                 {
                     Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "\\Log");
                     sLogwriter = File.AppendText(AppDomain.CurrentDomain.BaseDirectory + "\\Log\\ITAM-API-" + strDateTime + ".Log");
+                    sLogwriter.AutoFlush = true;
                     sLogwriter.WriteLine(DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss") + " : " + str);
                 }
                 else
                 {
                     sLogwriter = File.AppendText(AppDomain.CurrentDomain.BaseDirectory + "\\Log\\ITAM-API-" + strDateTime + ".Log");
+                    sLogwriter.AutoFlush = true;
                     sLogwriter.WriteLine(DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss") + " : " + str);
                 }
             }
@@ -43,7 +45,7 @@ namespace ITAM_WinService
                 request.ContentType = "application/json; charset=utf-8";
                 request.Method = "POST";
                 request.Accept = "application/json";
-                log_Line = log_Line + DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss") + " : Put_System_Data() " + request.ToString();
+                log_Line = DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss") + " : Put_System_Data() " + request.ToString();
                 using (var streamWriter = new StreamWriter(request.GetRequestStream()))
                 {
                     streamWriter.Write(JsonObject.ToString());
@@ -104,7 +106,7 @@ namespace ITAM_WinService
                 request.ContentType = "application/json; charset=utf-8";
                 request.Method = "POST";
                 request.Accept = "application/json";
-                log_Line = log_Line + DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss") + " : put_Run_Details() " + request.ToString();
+                log_Line = DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss") + " : put_Run_Details() " + request.ToString();
                 using (var streamWriter = new StreamWriter(request.GetRequestStream()))
                 {
                     streamWriter.Write(JsonObject.ToString());
