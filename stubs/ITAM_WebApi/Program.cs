@@ -1,5 +1,6 @@
 // Stand-in of the ITAM web API, for running and testing the window and the service on this machine:
-// the real server can't be had. It listens on 127.0.0.1 (port from its own App.config) and keeps its
+// the real server can't be had. It answers m02 (validate a client, give this machine a system key),
+// m03 (system data) and m04 (run details) on 127.0.0.1 (port from its own App.config) and keeps its
 // clients, the system keys it gave and what it received in its data file (DataFile, beside the exe).
 using System;
 using System.Configuration;
@@ -63,7 +64,17 @@ namespace ITAM_WebApi
                 JObject table = new JObject(new JProperty("Validation_Flag", flag), new JProperty("Client_System_Key", flag == "2" ? (string)system["Client_System_Key"] : ""));
                 return Response(1, "Success", new JObject(new JProperty("Table", new JArray(table)), new JProperty("Table1", flag == "2" ? client["Users"] : new JArray())));
             }
-            return Response(0, "Unknown method: " + path, null);
+            if (path != "/api_layer/client/m03" && path != "/api_layer/client/m04")
+                return Response(0, "Unknown method: " + path, null);
+            if (!tokenValid || system == null)
+                return Response(0, "Client Number, Token or Client System Key is not valid", null);
+            // m03 keeps the latest system data, m04 every run's details.
+            if (path == "/api_layer/client/m03")
+                system["System_Data"] = request["RequestObject"];
+            else
+                ((JArray)(system["Run_Details"] ?? (system["Run_Details"] = new JArray()))).Add(request["RequestObject"]);
+            File.WriteAllText(dataFile, data.ToString());
+            return Response(1, "Success", null);
         }
 
         static JObject Response(int status, string message, JObject responseObject)
