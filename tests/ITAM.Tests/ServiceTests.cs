@@ -71,7 +71,7 @@ namespace ITAM.Tests
             return ApiLog().Substring(logged);
         }
 
-        static JObject System(string key)
+        static JObject Recorded(string key)
         {
             return StandIn.Data()["Clients"].SelectMany(c => c["Systems"]).Cast<JObject>().Single(s => (string)s["Client_System_Key"] == key);
         }
@@ -84,7 +84,7 @@ namespace ITAM.Tests
 
             string log = RunService();
 
-            JObject system = System(key);
+            JObject system = Recorded(key);
             Assert.Equal(Environment.MachineName, (string)system["System_Data"]["Machine_Name"]);
             Assert.Equal("11", (string)system["System_Data"]["Client_User_Id"]);
             JToken run = system["Run_Details"].Single();
@@ -108,8 +108,8 @@ namespace ITAM.Tests
 
             Assert.Contains("Detailed error Message : Client Number, Token or Client System Key is not valid", log);
             Assert.DoesNotContain("Server Response", log);
-            Assert.Null(System(key)["System_Data"]);
-            Assert.Null(System(key)["Run_Details"]);
+            Assert.Null(Recorded(key)["System_Data"]);
+            Assert.Null(Recorded(key)["Run_Details"]);
         }
     }
 }
