@@ -368,9 +368,9 @@ namespace ITAM_1._0
                 xmlfileStream.Close(); xmlfileStream.Dispose();
                 xmlnode = doc.GetElementsByTagName("SystemKey");
                 string Client_System_Key = Convert.ToString(doc.SelectSingleNode("ITAM/SystemKey/Value").InnerText.Trim());
-                // Throws if comboBox2 has no data source yet, that is, before any user list was
-                // loaded or validated.
-                string Allot_UserName = comboBox2.SelectedValue.ToString();
+                // comboBox2 has no value before any user list was loaded or validated, which counts
+                // as "0", no user chosen.
+                string Allot_UserName = Convert.ToString(comboBox2.SelectedValue ?? "0");
                 if (!string.IsNullOrWhiteSpace(Client_System_Key))
                 {
                     // ValidateChildren runs the Validating handlers, so blank client number or

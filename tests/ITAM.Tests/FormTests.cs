@@ -113,6 +113,12 @@ namespace ITAM.Tests
         }
 
         [Fact]
+        public void Save_BeforeValidating_SaysClientIsNotValidUser()
+        {
+            Assert.Contains("Client is not Valid User!", Window.Run(form => Window.Control<Button>(form, "btnSave").PerformClick()));
+        }
+
+        [Fact]
         public void Save_WithNoUserChosen_SaysFieldsNotSelected()
         {
             var captions = Window.Run(form =>
