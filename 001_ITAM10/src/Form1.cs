@@ -92,10 +92,7 @@ namespace ITAM_1._0
             {
                 try
                 {
-                    FileStream xmlfileStream = new FileStream("ITAM.xml", FileMode.Open, FileAccess.Read);
-                    // Opened by the relative name "ITAM.xml", so the current working directory
-                    // decides which file is read, while the File.Exists check above looks in the
-                    // base directory. Both must be the same folder.
+                    FileStream xmlfileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml", FileMode.Open, FileAccess.Read);
                     doc.Load(xmlfileStream);
                     xmlnode = doc.GetElementsByTagName("ITAM");
                     xmlfileStream.Close();
@@ -250,7 +247,7 @@ namespace ITAM_1._0
             if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml"))//means file exists already.
             {
                 XmlNodeList xmlnode;
-                FileStream xmlfileStream = new FileStream("ITAM.xml", FileMode.Open, FileAccess.Read);
+                FileStream xmlfileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml", FileMode.Open, FileAccess.Read);
                 docdoc.Load(xmlfileStream);
                 xmlnode = docdoc.GetElementsByTagName("ITAM");
                 xmlfileStream.Close(); xmlfileStream.Dispose();
@@ -288,7 +285,7 @@ namespace ITAM_1._0
                                     // elements to place under ITAM/UserList.
                                     String documentXML = JsonConvert.DeserializeXmlNode("{\"User\":" + UserList + "}", "User").ChildNodes[0].InnerXml;
                                     // While deserializing, need to assign the Xpath as it is in the Xml file
-                                    FileStream ReadFileStream = new FileStream("ITAM.xml", FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
+                                    FileStream ReadFileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml", FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
                                     docdoc.SelectSingleNode("ITAM/UserList").InnerXml = documentXML;
                                     docdoc.SelectSingleNode("ITAM/SystemKey/Value").InnerXml = json["ResponseObject"]["Table"][0]["Client_System_Key"].ToString(); ;
                                     docdoc.SelectSingleNode("ITAM/ClientNumber/Value").InnerText = txtClientNumber.Text;
@@ -434,7 +431,7 @@ namespace ITAM_1._0
             {
                 if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml"))//means file exists already.
                 {
-                    FileStream xmlfileStream = new FileStream("ITAM.xml", FileMode.Open, FileAccess.Read);
+                    FileStream xmlfileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml", FileMode.Open, FileAccess.Read);
                     doc.Load(xmlfileStream);
                     xmlnode = doc.GetElementsByTagName("ITAM");
                     xmlfileStream.Close();
@@ -443,10 +440,9 @@ namespace ITAM_1._0
                     {
                         if (doc.SelectSingleNode("ITAM/SystemKey/Value").InnerText.Trim() != "" && doc.SelectSingleNode("ITAM/IsService/Value").InnerText.Trim() == "0" && doc.SelectSingleNode("ITAM/ClientNumber/Value").InnerText.Trim() != "" && doc.SelectSingleNode("ITAM/Token/Value").InnerText.Trim() != "")
                         {
-                            // The batch is written relative to the working directory but run with
-                            // WorkingDirectory set to the exe folder. Both need to be the same
-                            // folder.
-                            System.IO.StreamWriter writer = new System.IO.StreamWriter("Install.bat");
+                            // The batch is written in the exe folder, the WorkingDirectory it is run
+                            // from.
+                            System.IO.StreamWriter writer = new System.IO.StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "\\Install.bat");
                             string strPath = Path.GetDirectoryName(Application.ExecutablePath);
                             writer.WriteLine("@echo Off");
                             writer.WriteLine("echo Installing service...");
@@ -470,7 +466,7 @@ namespace ITAM_1._0
                                 // IsService is marked "1" as soon as the process launches. The
                                 // shown code does not wait for sc to finish or check whether it
                                 // succeeded.
-                                FileStream xmlfileStream1 = new FileStream("ITAM.xml", FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
+                                FileStream xmlfileStream1 = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml", FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
                                 doc.SelectSingleNode("ITAM/IsService/Value").InnerText = "1";
                                 doc.Save(xmlfileStream1);
                                 button1.Visible = false;

@@ -50,6 +50,23 @@ namespace ITAM.Tests
         }
 
         [Fact]
+        public void FromAnotherFolder_OpensValidatesAndInstallsWithITAMxmlBesideTheExe()
+        {
+            Environment.CurrentDirectory = Path.GetTempPath();
+            File.Delete(Path.Combine(StandIn.Folder, "Install.bat"));
+
+            Window.Run(form =>
+            {
+                Window.Validate(form, "1001", "Token-1001");
+                Window.Control<Button>(form, "button1").PerformClick();
+            });
+            Window.Run(form => Assert.Equal("1001", Window.Control<TextBox>(form, "txtClientNumber").Text));
+
+            Assert.Equal("1001", Window.Value("ClientNumber"));
+            Assert.True(File.Exists(Path.Combine(StandIn.Folder, "Install.bat")));
+        }
+
+        [Fact]
         public void Validate_ValidPair_StoresKeyAndUsers()
         {
             string key = null;
