@@ -94,6 +94,8 @@ namespace ITAM.Tests
             Assert.Contains("Data is synced to servcer", log);
             Assert.Contains("Run Information is updated to servcer", log);
             Assert.Contains("Server Response", log);
+            // Each call logs its own lines only, not those of the calls before it.
+            Assert.Equal(log.IndexOf("Put_System_Data()"), log.LastIndexOf("Put_System_Data()"));
         }
 
         [Fact]
