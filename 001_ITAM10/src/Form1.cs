@@ -38,9 +38,8 @@ namespace ITAM_1._0
         /// </summary>
         private void WriteLineInFile(string str)
         {
-            // Write adds no line break, so consecutive entries run together on one line.
             if (sLogwriter != null)
-                sLogwriter.Write(DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss") + " : " + str);
+                sLogwriter.WriteLine(DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss") + " : " + str);
             else
             {
                 if (!System.IO.Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\Log"))
@@ -48,13 +47,13 @@ namespace ITAM_1._0
                     System.IO.Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "\\Log");
                     sLogwriter = System.IO.File.AppendText(AppDomain.CurrentDomain.BaseDirectory + "\\Log\\ITAM-EXE-" + strDateTime + ".Log");
                     sLogwriter.AutoFlush = true;
-                    sLogwriter.Write(DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss") + " : " + str);
+                    sLogwriter.WriteLine(DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss") + " : " + str);
                 }
                 else
                 {
                     sLogwriter = System.IO.File.AppendText(AppDomain.CurrentDomain.BaseDirectory + "\\Log\\ITAM-EXE-" + strDateTime + ".Log");
                     sLogwriter.AutoFlush = true;
-                    sLogwriter.Write(DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss") + " : " + str);
+                    sLogwriter.WriteLine(DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss") + " : " + str);
                 }
             }
         }
@@ -337,6 +336,7 @@ namespace ITAM_1._0
                     catch (Exception aException)
                     {
                         WriteLineInFile("Error in Get_Client_Data:" + aException.Message);
+                        MessageBox.Show("Couldn't get response from server. Please check your internet and enter correct Client Number and Token.");
                     }
                 }
                 else if (Client_Number == "" || Token == "")
