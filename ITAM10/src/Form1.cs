@@ -242,15 +242,15 @@ namespace ITAM_1._0
         /// </summary>
         private void btn_Validate_Click(object sender, EventArgs e)
         {
-            XmlDocument docdoc = new XmlDocument();
+            XmlDocument doc = new XmlDocument();
             if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml"))//means file exists already.
             {
                 XmlNodeList xmlnode;
                 FileStream xmlfileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml", FileMode.Open, FileAccess.Read);
-                docdoc.Load(xmlfileStream);
-                xmlnode = docdoc.GetElementsByTagName("ITAM");
+                doc.Load(xmlfileStream);
+                xmlnode = doc.GetElementsByTagName("ITAM");
                 xmlfileStream.Close(); xmlfileStream.Dispose();
-                string Client_System_Key = docdoc.SelectSingleNode("ITAM/SystemKey/Value").InnerText.Trim();
+                string Client_System_Key = doc.SelectSingleNode("ITAM/SystemKey/Value").InnerText.Trim();
                 string Client_Number = txtClientNumber.Text;
                 string Token = txtToken.Text;
                 if (Client_Number != "" && Token != "")
@@ -284,15 +284,15 @@ namespace ITAM_1._0
                                     // elements to place under ITAM/UserList.
                                     String documentXML = JsonConvert.DeserializeXmlNode("{\"User\":" + UserList + "}", "User").ChildNodes[0].InnerXml;
                                     // While deserializing, need to assign the Xpath as it is in the Xml file
-                                    FileStream ReadFileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml", FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
-                                    docdoc.SelectSingleNode("ITAM/UserList").InnerXml = documentXML;
-                                    docdoc.SelectSingleNode("ITAM/SystemKey/Value").InnerXml = json["ResponseObject"]["Table"][0]["Client_System_Key"].ToString(); ;
-                                    docdoc.SelectSingleNode("ITAM/ClientNumber/Value").InnerText = txtClientNumber.Text;
-                                    docdoc.SelectSingleNode("ITAM/Token/Value").InnerText = txtToken.Text;
-                                    docdoc.Save(ReadFileStream);
-                                    ReadFileStream.Close(); ReadFileStream.Dispose();
+                                    FileStream WriteFileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml", FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
+                                    doc.SelectSingleNode("ITAM/UserList").InnerXml = documentXML;
+                                    doc.SelectSingleNode("ITAM/SystemKey/Value").InnerXml = json["ResponseObject"]["Table"][0]["Client_System_Key"].ToString(); ;
+                                    doc.SelectSingleNode("ITAM/ClientNumber/Value").InnerText = txtClientNumber.Text;
+                                    doc.SelectSingleNode("ITAM/Token/Value").InnerText = txtToken.Text;
+                                    doc.Save(WriteFileStream);
+                                    WriteFileStream.Close(); WriteFileStream.Dispose();
 
-                                    XmlNode UserNodeList = docdoc.SelectSingleNode("ITAM/UserList");
+                                    XmlNode UserNodeList = doc.SelectSingleNode("ITAM/UserList");
                                     DataTable aDt = new DataTable();
                                     DataSet aDs = new DataSet();
                                     aDt.Columns.Add("Client_User_Id");
@@ -367,12 +367,12 @@ namespace ITAM_1._0
                 string Client_System_Key = Convert.ToString(doc.SelectSingleNode("ITAM/SystemKey/Value").InnerText.Trim());
                 // comboBox2 has no value before any user list was loaded or validated, which counts
                 // as "0", no user chosen.
-                string Allot_UserName = Convert.ToString(comboBox2.SelectedValue ?? "0");
+                string Allot_UserId = Convert.ToString(comboBox2.SelectedValue ?? "0");
                 if (!string.IsNullOrWhiteSpace(Client_System_Key))
                 {
                     // ValidateChildren runs the Validating handlers, so blank client number or
                     // token fields also block saving.
-                    if (this.ValidateChildren() && Allot_UserName != "0")
+                    if (this.ValidateChildren() && Allot_UserId != "0")
                     {
                         // Stays null if rbValue was never set. With Real Time checked only by
                         // default, the CheckedChanged handler may not have run.
@@ -388,7 +388,7 @@ namespace ITAM_1._0
                         FileStream WriteFileStream;
                         // A first-time LastRunTimeStamp is backdated one month, e.g. on 03/15 it
                         // stores 02/15 of the same time. The value is in US month/day order.
-                        string updaetDateTime = DateTime.Now.AddMonths(-1).ToString("MM/dd/yyyy HH:mm:ss");
+                        string updateDateTime = DateTime.Now.AddMonths(-1).ToString("MM/dd/yyyy HH:mm:ss");
                         doc.SelectSingleNode("ITAM/SyncType/Value").InnerText = SyncTypeInXML;
                         doc.SelectSingleNode("ITAM/Schedule/Value").InnerText = Convert.ToString(this.comboBox1.SelectedValue);
                         doc.SelectSingleNode("ITAM/AllottedUser/Value").InnerText = Convert.ToString(this.comboBox2.SelectedValue);
@@ -398,7 +398,7 @@ namespace ITAM_1._0
                         // An existing LastRunTimeStamp is kept. Only an empty one is seeded.
                         if (string.IsNullOrWhiteSpace(lastRunValue))
                         {
-                            doc.SelectSingleNode("ITAM/LastRunTimeStamp/Value").InnerText = updaetDateTime;
+                            doc.SelectSingleNode("ITAM/LastRunTimeStamp/Value").InnerText = updateDateTime;
                         }
                         WriteFileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml", FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
                         doc.Save(WriteFileStream);
@@ -464,14 +464,14 @@ namespace ITAM_1._0
                                 processInfo.Verb = "runas";
                                 Process.Start(processInfo);
                                 // IsService is marked "1" as soon as the process launches. The
-                                // shown code does not wait for sc to finish or check whether it
+                                // code does not wait for sc to finish or check whether it
                                 // succeeded.
-                                FileStream xmlfileStream1 = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml", FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
+                                FileStream WriteFileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml", FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
                                 doc.SelectSingleNode("ITAM/IsService/Value").InnerText = "1";
-                                doc.Save(xmlfileStream1);
+                                doc.Save(WriteFileStream);
                                 button1.Visible = false;
-                                xmlfileStream1.Close();
-                                xmlfileStream1.Dispose();
+                                WriteFileStream.Close();
+                                WriteFileStream.Dispose();
                             }
                             catch (Exception aException) { WriteLineInFile("Error In Install.bat : " + aException.Message); }
                         }

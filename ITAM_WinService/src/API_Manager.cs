@@ -55,16 +55,16 @@ namespace ITAM_WinService
                     using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
                     {
                         var result = streamReader.ReadToEnd();
-                        JObject jResonpse = JObject.Parse(result);
-                        if (Convert.ToInt32(jResonpse["ResponseStatus"].ToString()) == 1)
+                        JObject jResponse = JObject.Parse(result);
+                        if (Convert.ToInt32(jResponse["ResponseStatus"].ToString()) == 1)
                         {
                             log_Line = log_Line + DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss") + " : Data is synced to servcer and the response is as below.";
-                            log_Line = log_Line + "Server Response : " + jResonpse;
+                            log_Line = log_Line + "Server Response : " + jResponse;
                         }
                         else
                         {
                             log_Line = log_Line + "Error occured in data sync process, kindly check your internet or change your credentials. For more help contact talraVex team...";
-                            log_Line = log_Line + "Detailed error Message : " + jResonpse["ResponseMessage"].ToString();
+                            log_Line = log_Line + "Detailed error Message : " + jResponse["ResponseMessage"].ToString();
                         }
                     }
                 }
@@ -78,7 +78,7 @@ namespace ITAM_WinService
 
         public static JObject get_Sync_Request(String url, Object JsonObject)
         {
-            JObject jResonpse;
+            JObject jResponse;
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.ContentType = "application/json; charset=utf-8";
             request.Method = "POST";
@@ -92,11 +92,11 @@ namespace ITAM_WinService
                 using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
                 {
                     var result = streamReader.ReadToEnd();
-                    jResonpse = JObject.Parse(result);
+                    jResponse = JObject.Parse(result);
 
                 }
             }
-            return jResonpse;
+            return jResponse;
         }
         public static String put_Run_Details(String url, Object JsonObject)
         {
@@ -116,16 +116,16 @@ namespace ITAM_WinService
                     using (var streamReader = new StreamReader(httpResponse.GetResponseStream()))
                     {
                         var result = streamReader.ReadToEnd();
-                        JObject jResonpse = JObject.Parse(result);
-                        if (Convert.ToInt32(jResonpse["ResponseStatus"].ToString()) == 1)
+                        JObject jResponse = JObject.Parse(result);
+                        if (Convert.ToInt32(jResponse["ResponseStatus"].ToString()) == 1)
                         {
                             log_Line = log_Line + DateTime.Now.ToString("dd-MMM-yyyy-HH-mm-ss") + " : Run Information is updated to servcer and the response is as below.";
-                            log_Line = log_Line + "Server Response : " + jResonpse;
+                            log_Line = log_Line + "Server Response : " + jResponse;
                         }
                         else
                         {
                             log_Line = log_Line + "Error occured in Run Information update process, kindly check your internet or change your credentials. For more help contact talraVex team...";
-                            log_Line = log_Line + "Detailed error Message : " + jResonpse["ResponseMessage"].ToString();
+                            log_Line = log_Line + "Detailed error Message : " + jResponse["ResponseMessage"].ToString();
                         }
                     }
                 }
