@@ -110,7 +110,6 @@ namespace ITAM_1._0
                         {
                             XmlNode UserNodeList = doc.SelectSingleNode("ITAM/UserList");
                             DataTable aDt = new DataTable();
-                            DataSet aDs = new DataSet();
                             aDt.Columns.Add("Client_User_Id");
                             aDt.Columns.Add("CLient_User_Name");
                             // Row "0" stands for no user chosen. btnSave_Click refuses to save
@@ -245,10 +244,8 @@ namespace ITAM_1._0
             XmlDocument doc = new XmlDocument();
             if (File.Exists(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml"))//means file exists already.
             {
-                XmlNodeList xmlnode;
                 FileStream xmlfileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml", FileMode.Open, FileAccess.Read);
                 doc.Load(xmlfileStream);
-                xmlnode = doc.GetElementsByTagName("ITAM");
                 xmlfileStream.Close(); xmlfileStream.Dispose();
                 string Client_System_Key = doc.SelectSingleNode("ITAM/SystemKey/Value").InnerText.Trim();
                 string Client_Number = txtClientNumber.Text;
@@ -286,7 +283,7 @@ namespace ITAM_1._0
                                     // While deserializing, need to assign the Xpath as it is in the Xml file
                                     FileStream WriteFileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml", FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
                                     doc.SelectSingleNode("ITAM/UserList").InnerXml = documentXML;
-                                    doc.SelectSingleNode("ITAM/SystemKey/Value").InnerXml = json["ResponseObject"]["Table"][0]["Client_System_Key"].ToString(); ;
+                                    doc.SelectSingleNode("ITAM/SystemKey/Value").InnerXml = json["ResponseObject"]["Table"][0]["Client_System_Key"].ToString();
                                     doc.SelectSingleNode("ITAM/ClientNumber/Value").InnerText = txtClientNumber.Text;
                                     doc.SelectSingleNode("ITAM/Token/Value").InnerText = txtToken.Text;
                                     doc.Save(WriteFileStream);
@@ -294,7 +291,6 @@ namespace ITAM_1._0
 
                                     XmlNode UserNodeList = doc.SelectSingleNode("ITAM/UserList");
                                     DataTable aDt = new DataTable();
-                                    DataSet aDs = new DataSet();
                                     aDt.Columns.Add("Client_User_Id");
                                     aDt.Columns.Add("CLient_User_Name");
                                     aDt.Rows.Add("0", "--Select--");
@@ -363,8 +359,7 @@ namespace ITAM_1._0
                 FileStream xmlfileStream = new FileStream(AppDomain.CurrentDomain.BaseDirectory + "\\ITAM.xml", FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
                 doc.Load(xmlfileStream);
                 xmlfileStream.Close(); xmlfileStream.Dispose();
-                xmlnode = doc.GetElementsByTagName("SystemKey");
-                string Client_System_Key = Convert.ToString(doc.SelectSingleNode("ITAM/SystemKey/Value").InnerText.Trim());
+                string Client_System_Key = doc.SelectSingleNode("ITAM/SystemKey/Value").InnerText.Trim();
                 // comboBox2 has no value before any user list was loaded or validated, which counts
                 // as "0", no user chosen.
                 string Allot_UserId = Convert.ToString(comboBox2.SelectedValue ?? "0");
@@ -393,7 +388,7 @@ namespace ITAM_1._0
                         doc.SelectSingleNode("ITAM/Schedule/Value").InnerText = Convert.ToString(this.comboBox1.SelectedValue);
                         doc.SelectSingleNode("ITAM/AllottedUser/Value").InnerText = Convert.ToString(this.comboBox2.SelectedValue);
                         xmlnode = doc.GetElementsByTagName("LastRunTimeStamp");
-                        String lastRunValue = Convert.ToString(xmlnode[0].ChildNodes.Item(0).InnerText.Trim());
+                        String lastRunValue = xmlnode[0].ChildNodes.Item(0).InnerText.Trim();
 
                         // An existing LastRunTimeStamp is kept. Only an empty one is seeded.
                         if (string.IsNullOrWhiteSpace(lastRunValue))
